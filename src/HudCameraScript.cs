@@ -115,6 +115,9 @@ public class HudCameraScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {	
 		Debug.Log ("Hud Camera Script");
+		mAudioSource = gameObject.AddComponent<AudioSource>();
+		mAudioSource1 = gameObject.AddComponent<AudioSource>();
+		mAudioSource2 = gameObject.AddComponent<AudioSource>();
 		setLevelValues();
 		totalTime = mytime;
 		timeBarValue = timeBar.transform.localScale.x;
@@ -362,6 +365,8 @@ public class HudCameraScript : MonoBehaviour {
 	}
 	
 	public void animateTruckForEnd(){
+		if(endPosition)
+			loadNextLevel();
 	}
 	
 				
@@ -430,6 +435,8 @@ public class HudCameraScript : MonoBehaviour {
 	
 	public void playBusStart()
 	{
+		if(mAudioSource!=null)
+			mAudioSource.PlayOneShot(busStartClip);
 	}
 	
 	public void playBreakSound()
@@ -448,9 +455,16 @@ public class HudCameraScript : MonoBehaviour {
 	
 	public void playBusSound()
 	{
+		if(mAudioSource1!=null){
+			mAudioSource1.clip = busSoundClip;
+			mAudioSource1.loop = true;
+			mAudioSource1.Play();
+		}
 	}
 	public void stopBusSound()
 	{
+		if(mAudioSource1!=null)
+			mAudioSource1.Stop();
 	}	
 	
 	public void consumeLife(){
