@@ -73,8 +73,7 @@ public class Program {
 				Console.WriteLine("wait needs seconds");
 				return;
 			}
-			string scene = Application.loadedLevelName;
-			for (int i = 0; i < seconds / frameTime && scene == Application.loadedLevelName; i++) {
+			for (int i = 0; i < seconds / frameTime; i++) {
 				frame();
 			}
 			break;

@@ -66,7 +66,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
@@ -199,19 +198,12 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying;
 
 		public void PlayOneShot(AudioClip clip) { Debug.Log("AudioSource plays " + clip.name); }
 
-		public void Play() {
-			isPlaying = true;
-			Debug.Log("AudioSource plays " + clip.name + (loop ? " in a loop" : ""));
-		}
+		public void Play() { Debug.Log("AudioSource plays " + clip.name + (loop ? " in a loop" : "")); }
 
-		public void Stop() {
-			isPlaying = false;
-			Debug.Log("AudioSource stops");
-		}
+		public void Stop() { Debug.Log("AudioSource stops"); }
 	}
 
 	/// <summary>Plays a clip for its length, then sends the clip's end event to its object.</summary>
