@@ -194,8 +194,9 @@ public class Program {
 		make("outsideView", 0f, 0f, null).SetActive(false);
 		make("mapCamera", 0f, 50f, null, camera);
 		GameObject truck = make("Truck", 0f, 0f, null, typeof(VehiclesManager));
-		truck.GetComponent<VehiclesManager>().headLights = make("HeadLights", 0f, 0f, truck);
-		truck.GetComponent<VehiclesManager>().headLights.SetActive(false);
+		VehiclesManager drive = truck.GetComponent<VehiclesManager>();
+		drive.headLights = make("HeadLights", 0f, 0f, truck);
+		drive.headLights.SetActive(false);
 		GameObject outsideCamera = make("OutSideCamera", 0f, 0f, null, camera, typeof(SmoothFollowCSharp));
 		outsideCamera.GetComponent<SmoothFollowCSharp>().target = truck.transform;
 		outsideCamera.SetActive(false);
@@ -205,7 +206,7 @@ public class Program {
 		}
 		HudCameraScript hudScript = hud.AddComponent<HudCameraScript>();
 		wire(hudScript);
-		hudScript.vehicleManager = truck.GetComponent<VehiclesManager>();
+		hudScript.vehicleManager = drive;
 		script = hudScript;
 	}
 }

@@ -278,6 +278,7 @@ namespace UnityEngine {
 			foreach (Behaviour b in Live())
 				if (started.Add(b)) Call(b, "Start", null);
 			foreach (Behaviour b in Live()) {
+				// a behaviour added during the Start pass still gets its Start before its first Update
 				if (started.Add(b)) Call(b, "Start", null);
 				Call(b, "Update", null);
 			}
