@@ -65,6 +65,8 @@ public class Timer {
 	}
 	
 	public void pause() {
+		// Reads while paused return the elapsed time at the pause.
+		GetElapsedSeconds();
 		start_paused_seconds = Time.timeSinceLevelLoad;
 		isPaused = true;
 	}

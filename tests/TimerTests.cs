@@ -46,6 +46,8 @@ public class TimerTests : SceneTest {
 		Assert.Equal(1, timer.GetElapsedTime());
 		timer.resume();
 		at(5f); timer.pause();
+		at(6f);
+		Assert.Equal(2, timer.GetElapsedTime());
 		at(7f); timer.resume();
 		at(10f);
 		Assert.Equal(5, timer.GetElapsedTime());
