@@ -67,7 +67,7 @@ public class HudCameraScript : MonoBehaviour {
 	
 	private float timebarOffsetx = 0f;
 	
-	private int isListOn=0;
+	private int isLightOn=0;
 	
 	//audio clips
 	public AudioClip hornClip;
@@ -548,17 +548,17 @@ public class HudCameraScript : MonoBehaviour {
 	public void lightFunction()
 	{		
 		vehicleManager.toggleHeadLights();
-		// isListOn tracks only the button sprite; it stays in sync with the headlights only if
+		// isLightOn tracks only the button sprite; it stays in sync with the headlights only if
 		// toggleHeadLights is called from nowhere else.
-		if(isListOn ==0)
+		if(isLightOn ==0)
 		{
 			lightButton.GetComponent<SpriteRenderer>().sprite=(Sprite)Resources.Load ("2D/GamePlay/HeadlightOn", typeof(Sprite));
-			isListOn=1;
+			isLightOn=1;
 		}
 		else
 		{
 			lightButton.GetComponent<SpriteRenderer>().sprite=(Sprite)Resources.Load ("2D/GamePlay/HeadlightOff", typeof(Sprite));
-			isListOn=0;
+			isLightOn=0;
 		}
 	}
 	
